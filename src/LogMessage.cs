@@ -108,7 +108,7 @@ namespace DebugTools
                 default:
                     // Reached only by a value outside the declared enum members, such as a cast
                     // integer.
-                    throw new System.ArgumentOutOfRangeException("levelVisibility", levelVisibility, null);
+                    throw new ArgumentOutOfRangeException(nameof(levelVisibility), levelVisibility, null);
             }
         }
         private string GenerateSenderPrefix()
